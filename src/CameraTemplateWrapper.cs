@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it carries no state or behaviour of its own.
+/// </summary>
+public class CameraTemplateWrapper : MonoBehaviour
+{
+   
+}

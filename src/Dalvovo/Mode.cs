@@ -1,0 +1,11 @@
+namespace Dalvovo
+{
+    /// <summary>
+    /// Trainee simulation run versus instructor run of the application.
+    /// </summary>
+    public enum Mode
+    {
+        Simulation,
+        Instructor
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Dalvovo.Services
+{
+    public class CameraPivotManager : MonoBehaviour
+    {
+    }
+}

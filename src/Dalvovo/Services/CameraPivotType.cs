@@ -1,0 +1,10 @@
+namespace Dalvovo.Services
+{
+    /// <summary>
+    /// Camera pivot kinds; only DEFAULT exists.
+    /// </summary>
+    public enum CameraPivotType
+    {
+        DEFAULT
+    }
+}

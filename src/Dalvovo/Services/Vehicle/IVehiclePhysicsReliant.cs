@@ -1,0 +1,10 @@
+namespace Dalvovo.Services.Vehicle
+{
+    /// <summary>
+    /// Receives the vehicle physics it depends on.
+    /// </summary>
+    public interface IVehiclePhysicsReliant
+    {
+        void SetVehiclePhysics(IVehiclePhysics vehiclebase);
+    }
+}
