@@ -2,6 +2,7 @@ using Dalvovo;
 using Dalvovo.Orchestrator;
 using Dalvovo.Orchestrator.Plugins;
 using Dalvovo.Services;
+using Dalvovo.Services.Vehicle;
 using UnityEngine;
 using VContainer;
 using VContainer.Unity;
@@ -31,6 +32,9 @@ public class SimulationSceneInstaller : SimInstaller
         builder.RegisterComponentInNewPrefab(vehicleDatabaseService,Lifetime.Singleton).AsImplementedInterfaces();
         builder.Register<InstantiateService>(Lifetime.Singleton).AsImplementedInterfaces();
         builder.Register<ConnectionService>(Lifetime.Singleton).AsImplementedInterfaces();
+        builder.Register<SpawnPointService>(Lifetime.Singleton).AsImplementedInterfaces();
+        builder.Register<VehicleService>(Lifetime.Singleton).AsImplementedInterfaces();
+        builder.Register<VehicleFactory>(Lifetime.Singleton);
     }
 
     private void InstallPlugins(IContainerBuilder builder)

@@ -5,7 +5,7 @@ namespace Dalvovo
     /// </summary>
     public enum Mode
     {
-        Simulation,
+        Standalone,
         Instructor
     }
 }

@@ -1,6 +1,5 @@
 using NodeCanvas.Framework;
 using ParadoxNotion.Design;
-using Dalvovo.Extensions.VContainer;
 using UnityEngine;
 using VContainer;
 

@@ -33,7 +33,7 @@ namespace Dalvovo.Orchestrator.Plugins
         {
             base.Initialize();
             LoadServicesMap();
-            InitNextService();
+            ContinueInitialization();
         }
 
         /// <summary>

@@ -1,0 +1,10 @@
+namespace Dalvovo
+{
+    /// <summary>
+    /// Runs the scene's start-up plugins and tells whether all of them are done.
+    /// </summary>
+    public interface IOrchestrator
+    {
+        bool IsReady { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dalvovo.Services
+{
+    /// <summary>
+    /// Global service behind the asset source.
+    /// </summary>
+    public interface IAssetsService : IGlobalService
+    {
+    }
+}
