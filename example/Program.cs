@@ -15,10 +15,20 @@ Console.WriteLine($"[Host] Starting in {mode} mode");
 SceneManager.sceneLoaded += (scene, loadMode) => Console.WriteLine($"[Host] Scene loaded: {scene.path} ({loadMode})");
 
 var simulation = SimulationScene.Open(mode);
-FramePump.Step(3);
+var events = simulation.Fsm.graph.receivedEvents;
+for (var frame = 1; frame <= 3; frame++)
+{
+    Console.WriteLine($"[Host] Frame {frame}");
+    var seen = events.Count;
+    FramePump.Step();
+    foreach (var (name, value) in events.Skip(seen))
+    {
+        Console.WriteLine($"[Host] FSM event {name}: {value}");
+    }
+}
+
 var container = simulation.Scope.Container;
-Console.WriteLine($"[Host] Orchestrator ready: {container.Resolve<IOrchestrator>().IsReady}");
-Console.WriteLine($"[Host] FSM events: {string.Join(", ", simulation.Fsm.graph.receivedEvents.Select(e => $"{e.name}={e.value}").DefaultIfEmpty("none"))}");
+Console.WriteLine($"[Host] Orchestrator ready: {container.Resolve<IOrchestrator>().IsReady}, FSM events: {events.Count}");
 
 void PrintVehicles(ulong owner)
 {

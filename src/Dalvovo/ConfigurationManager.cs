@@ -1,7 +1,5 @@
-using System.IO;
-using System.Xml.Serialization;
 using Dalvovo.Configuration;
-using UnityEngine;
+using Dalvovo.Utils;
 
 namespace Dalvovo
 {
@@ -10,14 +8,6 @@ namespace Dalvovo
     /// </summary>
     public class ConfigurationManager
     {
-        public ConfigurationInfo Info { get; }
-
-        public ConfigurationManager()
-        {
-            using (var stream = File.OpenRead(Path.Combine(Application.streamingAssetsPath, "ConfigurationInfo.xml")))
-            {
-                Info = (ConfigurationInfo)new XmlSerializer(typeof(ConfigurationInfo)).Deserialize(stream);
-            }
-        }
+        public ConfigurationInfo Info { get; } = StreamingAssetsXml.Read<ConfigurationInfo>("ConfigurationInfo.xml");
     }
 }

@@ -1,6 +1,5 @@
-using System.IO;
-using System.Xml.Serialization;
 using Dalvovo.Session;
+using Dalvovo.Utils;
 using UnityEngine;
 
 namespace Dalvovo
@@ -19,10 +18,7 @@ namespace Dalvovo
 
         private void Awake()
         {
-            using (var stream = File.OpenRead(Path.Combine(Application.streamingAssetsPath, "SessionInfo.xml")))
-            {
-                SessionInfo = (SessionInfo)new XmlSerializer(typeof(SessionInfo)).Deserialize(stream);
-            }
+            SessionInfo = StreamingAssetsXml.Read<SessionInfo>("SessionInfo.xml");
         }
     }
 }

@@ -1,6 +1,4 @@
-using System.IO;
-using System.Xml.Serialization;
-using UnityEngine;
+using Dalvovo.Utils;
 
 namespace Dalvovo
 {
@@ -9,14 +7,6 @@ namespace Dalvovo
     /// </summary>
     public class SimulationManager
     {
-        public SimulationInfo SimulationInfo { get; }
-
-        public SimulationManager()
-        {
-            using (var stream = File.OpenRead(Path.Combine(Application.streamingAssetsPath, "SimulationInfo.xml")))
-            {
-                SimulationInfo = (SimulationInfo)new XmlSerializer(typeof(SimulationInfo)).Deserialize(stream);
-            }
-        }
+        public SimulationInfo SimulationInfo { get; } = StreamingAssetsXml.Read<SimulationInfo>("SimulationInfo.xml");
     }
 }

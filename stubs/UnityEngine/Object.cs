@@ -28,7 +28,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             var clone = Clone(original);
-            (clone as GameObject ?? ((Component)(Object)clone).gameObject).SetActive(true);
+            GameObjectOf(clone).SetActive(true);
             return clone;
         }
 
@@ -63,7 +63,7 @@ namespace UnityEngine
         internal static T Clone<T>(T original) where T : Object
         {
             var copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            Copy(original as GameObject ?? ((Component)(Object)original).gameObject, null, copies);
+            Copy(GameObjectOf(original), null, copies);
             foreach (var copy in copies.Values.OfType<Component>().Where(c => !(c is Transform)).ToList())
             {
                 RemapFields(copy, typeof(Component), copies);
@@ -71,6 +71,8 @@ namespace UnityEngine
 
             return (T)copies[original];
         }
+
+        internal static GameObject GameObjectOf(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
 
         private static void Copy(GameObject source, Transform parent, Dictionary<object, object> copies)
         {

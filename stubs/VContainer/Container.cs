@@ -142,9 +142,9 @@ namespace VContainer
 
         private bool TryResolve(Type type, out object instance)
         {
-            instance = this;
             if (type == typeof(IObjectResolver))
             {
+                instance = this;
                 return true;
             }
 
@@ -235,7 +235,7 @@ namespace VContainer
         public T Instantiate<T>(T prefab) where T : Object
         {
             var clone = Object.Clone(prefab);
-            var gameObject = clone as GameObject ?? ((Component)(Object)clone).gameObject;
+            var gameObject = Object.GameObjectOf(clone);
             InjectGameObject(gameObject);
             gameObject.SetActive(true);
             return clone;

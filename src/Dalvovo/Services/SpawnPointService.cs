@@ -1,8 +1,7 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Xml.Serialization;
 using Dalvovo.Services.Vehicle;
-using UnityEngine;
+using Dalvovo.Utils;
 
 namespace Dalvovo.Services
 {
@@ -26,13 +25,9 @@ namespace Dalvovo.Services
 
         public void InitializeInScene()
         {
-            var serializer = new XmlSerializer(typeof(SpawnPointDescriptor[]), new XmlRootAttribute("SpawnPoints"));
-            using (var stream = File.OpenRead(Path.Combine(Application.streamingAssetsPath, "SpawnPoints.xml")))
+            foreach (var spawnPoint in StreamingAssetsXml.Read<SpawnPointDescriptor[]>("SpawnPoints.xml", new XmlRootAttribute("SpawnPoints")))
             {
-                foreach (var spawnPoint in (SpawnPointDescriptor[])serializer.Deserialize(stream))
-                {
-                    RegisterXMLSpawnPoint(spawnPoint, spawnPoint.Id);
-                }
+                RegisterXMLSpawnPoint(spawnPoint, spawnPoint.Id);
             }
 
             IsServiceReady = true;
