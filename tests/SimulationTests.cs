@@ -92,7 +92,7 @@ public class SimulationTests : IDisposable
     }
 
     [Fact]
-    public void SceneryWithoutScenesIsLoggedAndNeverReady()
+    public void SceneryWithoutScenesIsLoggedAndTheServicesStillStart()
     {
         var path = Path.Combine(Application.streamingAssetsPath, "SimulationInfo.xml");
         var shipped = File.ReadAllText(path);
@@ -101,7 +101,8 @@ public class SimulationTests : IDisposable
             File.WriteAllText(path, shipped.Replace("<Scenery>City</Scenery>", "<Scenery>Nowhere</Scenery>"));
             var scene = Open(Mode.Standalone);
             Assert.Contains("No existen escenas para Nowhere", _errors);
-            Assert.False(scene.Scope.Container.Resolve<IOrchestrator>().IsReady);
+            Assert.True(scene.Scope.Container.Resolve<IOrchestrator>().IsReady);
+            Assert.NotNull(scene.Scope.Container.Resolve<IVehicleService>().Vehicle);
         }
         finally
         {
@@ -128,6 +129,10 @@ public class SimulationTests : IDisposable
         Assert.Equal(new[] { "SceneryLoaderPlugin", "ServicesLoaderPlugin" },
             _logs.Select(log => Regex.Match(log, @"Dispose plugin \[.*\.(\w+)\]")).Where(match => match.Success)
                 .Select(match => match.Groups[1].Value));
+
+        // The scene is gone: a client that connects now gets no vehicle from it.
+        new GameObject("Client 1").AddComponent<NetworkManager>().StartClient();
+        Assert.DoesNotContain(_logs, log => log.Contains("for client 1"));
     }
 
     [Fact]
@@ -168,10 +173,9 @@ public class SimulationTests : IDisposable
         Assert.All(first, n => AssertNear(new Vector3(-8, 0, 45), n.transform.position));
         Assert.All(first, n => Assert.True(n.IsSpawned));
 
-        // An unknown UserVehicleId is logged and the first UserVehicles value is spawned instead.
+        // An unknown UserVehicleId is logged and no vehicle is spawned.
         Assert.Equal(new[] { "No existe UserVehicle con la id Trailer" }, _errors);
-        Assert.Equal(new[] { "Visual(Clone)" },
-            Object.FindObjectsOfType<NetworkObject>().Where(n => n.OwnerClientId == 2).Select(n => n.name));
+        Assert.DoesNotContain(Object.FindObjectsOfType<NetworkObject>(), n => n.OwnerClientId == 2);
     }
 
     [Fact]
@@ -196,6 +200,8 @@ public class SimulationTests : IDisposable
     {
         var scene = Open(mode);
         Assert.Equal(events, scene.Fsm.graph.receivedEvents.Select(e => $"{e.name}={e.value}"));
-        Assert.Contains("StartSimulationTask OrchestratorOnLoadComplete", _logs);
+        // The task runs before the last scene has loaded, and ends once the orchestrator is ready.
+        Assert.Equal(new[] { "StartSimulationTask OnExecute", "Dalvovo.Orchestrator.SceneOrchestrator Scene ready", "StartSimulationTask OrchestratorOnLoadComplete" },
+            _logs.Where(log => log.StartsWith("StartSimulationTask") || log.EndsWith("Scene ready")));
     }
 }

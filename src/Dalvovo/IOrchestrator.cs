@@ -1,3 +1,5 @@
+using System;
+
 namespace Dalvovo
 {
     /// <summary>
@@ -6,5 +8,9 @@ namespace Dalvovo
     public interface IOrchestrator
     {
         bool IsReady { get; }
+        /// <summary>
+        /// Raised once, when IsReady becomes true.
+        /// </summary>
+        event Action OnLoadComplete;
     }
 }

@@ -97,6 +97,8 @@ namespace Unity.Netcode
             _connectedClientsIds.Clear();
         }
 
+        private void Update() => SceneManager?.Update();
+
         private void OnDestroy() => Shutdown();
     }
 
@@ -105,6 +107,7 @@ namespace Unity.Netcode
         public delegate void OnLoadCompleteDelegateHandler(ulong clientId, string sceneName, LoadSceneMode loadSceneMode);
 
         private readonly NetworkManager _networkManager;
+        private readonly Queue<(string sceneName, LoadSceneMode loadSceneMode)> _loading = new Queue<(string, LoadSceneMode)>();
 
         internal NetworkSceneManager(NetworkManager networkManager)
         {
@@ -114,14 +117,24 @@ namespace Unity.Netcode
         public event OnLoadCompleteDelegateHandler OnLoadComplete;
 
         /// <summary>
-        /// Loads the scene, then reports it loaded for each connected client.
+        /// Starts loading the scene. As in Netcode, the load ends in a later frame: on the
+        /// NetworkManager's next Update.
         /// </summary>
-        public void LoadScene(string sceneName, LoadSceneMode loadSceneMode)
+        public void LoadScene(string sceneName, LoadSceneMode loadSceneMode) => _loading.Enqueue((sceneName, loadSceneMode));
+
+        /// <summary>
+        /// Ends the loads started before this frame, each reported loaded for each connected client.
+        /// </summary>
+        internal void Update()
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName, loadSceneMode);
-            foreach (var clientId in _networkManager.ConnectedClientsIds.ToList())
+            for (var started = _loading.Count; started > 0; started--)
             {
-                OnLoadComplete?.Invoke(clientId, sceneName, loadSceneMode);
+                var (sceneName, loadSceneMode) = _loading.Dequeue();
+                UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName, loadSceneMode);
+                foreach (var clientId in _networkManager.ConnectedClientsIds.ToList())
+                {
+                    OnLoadComplete?.Invoke(clientId, sceneName, loadSceneMode);
+                }
             }
         }
 

@@ -18,6 +18,7 @@ namespace Dalvovo.Orchestrator
         private int _pluginIndex = -1;
 
         public bool IsReady { get; private set; }
+        public event Action OnLoadComplete;
 
         public SceneOrchestrator(IReadOnlyList<IOrchestratorPlugin> plugins, IReadOnlyList<Type> initializationPluginOrder)
         {
@@ -36,19 +37,30 @@ namespace Dalvovo.Orchestrator
                 var plugin = _plugins[_pluginIndex];
                 Debug.Log($"{GetType()} Initialize plugin [{plugin.GetType()}] ({_pluginIndex + 1}/{_plugins.Count})");
                 plugin.OnPluginReady += OnPluginReady;
+                plugin.OnPluginFailed += OnPluginFailed;
                 plugin.Initialize();
             }
             else
             {
                 IsReady = true;
                 Debug.Log($"{GetType()} Scene ready");
+                OnLoadComplete?.Invoke();
             }
         }
 
         private void OnPluginReady(IOrchestratorPlugin plugin)
         {
             plugin.OnPluginReady -= OnPluginReady;
+            plugin.OnPluginFailed -= OnPluginFailed;
             InitNextPlugin();
+        }
+
+        /// <summary>
+        /// A failed plugin is not followed by the next one, so the scene does not become ready.
+        /// </summary>
+        private void OnPluginFailed(int groupCode, int errorCode, string reason)
+        {
+            Debug.LogError($"{GetType()} Plugin [{_plugins[_pluginIndex].GetType()}] failed ({groupCode}/{errorCode}): {reason}");
         }
 
         public void Dispose()

@@ -6,8 +6,8 @@ using VContainer;
 namespace Dalvovo.PackageWrappers
 {
     /// <summary>
-    /// NodeCanvas action that ends only if the orchestrator already reports ready when it executes.
-    /// If not, EndAction is not called here and the action stays running.
+    /// NodeCanvas action that ends once the orchestrator reports ready: at once if it already does
+    /// when the action executes, else on the orchestrator's OnLoadComplete.
     /// </summary>
     [Name("Start Simulation")]
     [Category("Dalvovo/Flow")]
@@ -33,6 +33,10 @@ namespace Dalvovo.PackageWrappers
             {
                 OrchestratorOnLoadComplete();
             }
+            else
+            {
+                _orchestrator.OnLoadComplete += OrchestratorOnLoadComplete;
+            }
         }
         
         private void OrchestratorOnLoadComplete()
@@ -43,7 +47,7 @@ namespace Dalvovo.PackageWrappers
 
         protected override void OnStop()
         {
-            
+            _orchestrator.OnLoadComplete -= OrchestratorOnLoadComplete;
         }
     }
 }

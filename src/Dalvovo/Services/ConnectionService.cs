@@ -41,6 +41,8 @@ namespace Dalvovo.Services
         
         public void FinalizeInScene()
         {
+            _networkService.OnClientConnected -= HandleClientConnected;
+            _networkService.OnClientDisconnected -= HandleClientDisconnected;
         }
 
         private void HandleClientConnected(ulong clientId)
@@ -52,6 +54,7 @@ namespace Dalvovo.Services
             if (!System.Enum.TryParse(networkConnection.UserVehicleId, out UserVehicles userVehicle))
             {
                 Debug.LogError("No existe UserVehicle con la id " + networkConnection.UserVehicleId);
+                return;
             }
             // The factory passes the spawned vehicle to HandleOnVehicle when creation finishes.
             _vehicleFactory.Create(

@@ -30,8 +30,8 @@ namespace Dalvovo.Services
         
        
         /// <summary>
-        /// Holds only one pending callback. A second Create before a network spawn completes
-        /// replaces the first callback.
+        /// The callback of the Create running now; a network spawn is handed its own copy, so a
+        /// later Create does not replace it.
         /// </summary>
         private Action<GameObject> _onSpawn;
         
@@ -78,12 +78,7 @@ namespace Dalvovo.Services
             // Instantiated locally through the container first so injection runs, then handed to
             // the network service to spawn.
             GameObject go = _container.Instantiate(prefab);
-            _networkService.Spawn(networkClientId, go, OnNetSpawn);
-        }
-
-        private void OnNetSpawn(GameObject go)
-        {
-            _onSpawn.Invoke(go);
+            _networkService.Spawn(networkClientId, go, _onSpawn);
         }
 
         private void SpawnPrefab(GameObject prefab)

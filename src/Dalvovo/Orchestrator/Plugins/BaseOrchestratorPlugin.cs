@@ -31,8 +31,9 @@ namespace Dalvovo.Orchestrator.Plugins
             OnPluginDisposed?.Invoke(this);
         }
 
-        protected void Failed(int errorCode, string reason)
+        protected void Failed(int groupCode, int errorCode, string reason)
         {
+            OnPluginFailed?.Invoke(groupCode, errorCode, reason);
         }
 
         public abstract void Dispose();

@@ -49,7 +49,8 @@ namespace Dalvovo.Orchestrator.Plugins
             sceneriesToLoad = new Queue<string>();
             var scenes = GetScenes(sceneryName);
             
-            // An empty result is only logged. The queue stays empty and no scene is loaded.
+            // An empty result is only logged. The queue stays empty, no scene is loaded and the
+            // load finishes at once.
             if (scenes.Count == 0)
             {
                 Debug.LogError("No existen escenas para " + sceneryName);
@@ -93,6 +94,10 @@ namespace Dalvovo.Orchestrator.Plugins
             {
                 var sceneryToLoad = sceneriesToLoad.Dequeue();
                 LoadScene(sceneryToLoad, LoadSceneMode.Additive);
+            }
+            else
+            {
+                FinishLoad();
             }
         }
 

@@ -107,6 +107,7 @@ namespace Dalvovo.Orchestrator.Plugins
         {
             service.OnServiceReady -= OnServiceReady;
             service.OnServiceFailed -= OnServiceFailed;
+            Failed(groupcode, errorcode, reason);
         }
 
         /// <summary>
