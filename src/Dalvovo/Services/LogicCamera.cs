@@ -24,9 +24,7 @@ namespace Dalvovo.Services
             // false keeps the template's local pose under this object. ApplySetting then
             // overwrites position and rotation.
             MainCamera.transform.SetParent(transform, false);
-            var cameras = new List<Camera>();
-            cameras.Add(MainCamera);
-            Cameras = cameras;
+            Cameras = new List<Camera> { MainCamera };
         }
 
         private void ApplySetting(CameraSetting cameraSetting)
