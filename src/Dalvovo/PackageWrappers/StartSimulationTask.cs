@@ -21,9 +21,9 @@ namespace Dalvovo.PackageWrappers
         /// until injection has run.
         /// </summary>
         [Inject]
-        private void Resolve(IOrchestrator globalOrchestrator)
+        private void Resolve(IOrchestrator orchestrator)
         {
-            _orchestrator = globalOrchestrator;
+            _orchestrator = orchestrator;
         }
 
         protected override void OnExecute()

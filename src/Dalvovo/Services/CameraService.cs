@@ -32,11 +32,11 @@ namespace Dalvovo.Services
         public void InitializeInScene()
         {
             mainCamera = (LogicCamera) logicCameraFactory.Create();
-            Pivot pivotGo =
+            Pivot pivot =
                 vehicleService.Vehicle.MainVehicle.GetVehiclePiece(VehicleComponent.PieceType.CAMERA_PIVOT).Go.GetComponent<Pivot>();
             // worldPositionStays is false, so the camera keeps its local pose relative to the
             // pivot and follows the vehicle.
-            mainCamera.transform.SetParent(pivotGo.transform, false);
+            mainCamera.transform.SetParent(pivot.transform, false);
             IsServiceReady = true;
             OnServiceReady?.Invoke(this);
         }

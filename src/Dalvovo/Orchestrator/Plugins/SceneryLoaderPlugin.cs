@@ -19,7 +19,7 @@ namespace Dalvovo.Orchestrator.Plugins
         private SimulationManager _simulationManager;
         private INetworkService _networkService;
 
-        private Queue<string> sceneriesToLoad;
+        private Queue<string> scenesToLoad;
         private const string LightingSufix = "_lighting";
 
         public event SceneryLoaded OnSceneryLoaded;
@@ -46,7 +46,7 @@ namespace Dalvovo.Orchestrator.Plugins
         private void EnqueueScenes()
         {
             var sceneryName = _simulationManager.SimulationInfo.Scenery;
-            sceneriesToLoad = new Queue<string>();
+            scenesToLoad = new Queue<string>();
             var scenes = GetScenes(sceneryName);
             
             // An empty result is only logged. The queue stays empty, no scene is loaded and the
@@ -60,13 +60,13 @@ namespace Dalvovo.Orchestrator.Plugins
             {
                 if (!scn.ToLowerInvariant().Contains(LightingSufix))
                 {
-                    sceneriesToLoad.Enqueue(scn);
+                    scenesToLoad.Enqueue(scn);
                 }
             }
 
             if (scenes.Any(scn => scn.ToLowerInvariant().Contains(LightingSufix)))
             {
-                sceneriesToLoad.Enqueue(scenes.First(scn => scn.ToLowerInvariant().Contains(LightingSufix)));
+                scenesToLoad.Enqueue(scenes.First(scn => scn.ToLowerInvariant().Contains(LightingSufix)));
             }
         }
 
@@ -78,10 +78,10 @@ namespace Dalvovo.Orchestrator.Plugins
             var namesList = new List<string>();
             for (int i = 0; i < SceneManager.sceneCountInBuildSettings; i++)
             {
-                string sceneName = SceneUtility.GetScenePathByBuildIndex(i);
-                if (sceneName.Contains(sceneryName) && !namesList.Contains(sceneryName))
+                string scenePath = SceneUtility.GetScenePathByBuildIndex(i);
+                if (scenePath.Contains(sceneryName) && !namesList.Contains(sceneryName))
                 {
-                    namesList.Add(sceneName);
+                    namesList.Add(scenePath);
                 }
             }
 
@@ -90,10 +90,10 @@ namespace Dalvovo.Orchestrator.Plugins
 
         private void LoadScene()
         {
-            if (sceneriesToLoad.Count > 0)
+            if (scenesToLoad.Count > 0)
             {
-                var sceneryToLoad = sceneriesToLoad.Dequeue();
-                LoadScene(sceneryToLoad, LoadSceneMode.Additive);
+                var sceneToLoad = scenesToLoad.Dequeue();
+                LoadScene(sceneToLoad, LoadSceneMode.Additive);
             }
             else
             {
@@ -133,7 +133,7 @@ namespace Dalvovo.Orchestrator.Plugins
         private void OnSceneLoadComplete(ulong clientId, string sceneName, LoadSceneMode loadSceneMode)
         {
             _networkService.NetworkSceneManager.OnLoadComplete -= OnSceneLoadComplete;
-            if (sceneriesToLoad.Any())
+            if (scenesToLoad.Any())
                 LoadScene();
             else
                 FinishLoad();

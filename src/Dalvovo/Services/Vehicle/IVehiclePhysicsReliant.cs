@@ -5,6 +5,6 @@ namespace Dalvovo.Services.Vehicle
     /// </summary>
     public interface IVehiclePhysicsReliant
     {
-        void SetVehiclePhysics(IVehiclePhysics vehiclebase);
+        void SetVehiclePhysics(IVehiclePhysics vehiclePhysics);
     }
 }
