@@ -34,8 +34,6 @@ public class FSMDependencyInjector : MonoBehaviour
                     {
                         foreach (ActionTask task in actionList.actions)
                         {
-                            // Every entry in the list is cast to ActionTask; an entry of any other
-                            // type would make the cast fail.
                             _resolver.Inject(task);
                         }
                     }
