@@ -133,10 +133,7 @@ namespace Dalvovo.Orchestrator.Plugins
         private void OnSceneLoadComplete(ulong clientId, string sceneName, LoadSceneMode loadSceneMode)
         {
             _networkService.NetworkSceneManager.OnLoadComplete -= OnSceneLoadComplete;
-            if (scenesToLoad.Any())
-                LoadScene();
-            else
-                FinishLoad();
+            LoadScene();
         }
 
         public void UnloadScene(Scene scene)
